@@ -1,0 +1,31 @@
+using UnityEngine;
+
+
+
+public class SafeArea : MonoBehaviour {
+
+    public delegate void SafeAreaHandler();
+    /// <summary>
+    /// Static events are shared by every SafeArea in the scene.
+    /// </summary>
+    public static event SafeAreaHandler OnPlayerEnter;
+    public static event SafeAreaHandler OnPlayerExit;
+
+    void OnTriggerEnter(Collider col)
+    {
+        if (col.gameObject.tag == "Player")
+        {
+            // Invoke throws if nothing has subscribed, so a listener must be registered before the
+            // player can reach a zone.
+            OnPlayerEnter.Invoke();
+        }
+    }
+
+    void OnTriggerExit(Collider col)
+    {
+        if (col.gameObject.tag == "Player")
+        {
+            OnPlayerExit.Invoke();
+        }
+    }
+}
