@@ -59,7 +59,7 @@ public static class Program
         }
         if (verb == "wait" && float.TryParse(name, out seconds))
         {
-            for (int frame = 0; frame < seconds / Frame; frame++)
+            for (int frame = 0; frame < Math.Round(seconds / Frame); frame++)
             {
                 PlayerLoop.Step(Frame);
             }
