@@ -164,7 +164,10 @@ namespace UnityEngine
                 PlayerLoop.Disable(this);
             }
             active = value;
-            PlayerLoop.Wake();
+            if (value)
+            {
+                PlayerLoop.Wake();
+            }
         }
 
         public T GetComponent<T>()
