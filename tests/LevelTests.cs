@@ -7,12 +7,11 @@ using Xunit;
 public class LevelTests : GameTest
 {
     /// <summary>
-    /// Plays the level and drives each vehicle in turn to the destination that hands over to the
+    /// Drives each vehicle of the level in play in turn to the destination that hands over to the
     /// next, checking that control, minimap, camera and bombs follow the vehicle in play.
     /// </summary>
-    static void Drive(string level, params string[] vehicles)
+    static void Drive(params string[] vehicles)
     {
-        Play(level);
         for (int stage = 0; stage < vehicles.Length; stage++)
         {
             if (stage > 0)
@@ -56,7 +55,7 @@ public class LevelTests : GameTest
         Assert.Null(Find("Car"));
         Run("enter Destination2");
         Assert.Contains("No active object named Destination2", Output);
-        Drive("Level2", "Tank", "Car");
+        Drive("Tank", "Car");
         Assert.NotNull(Find("CarControls"));
         Assert.Null(Find("TankControls"));
         Assert.True(Find("Car").GetComponent<RCC_CarControllerV3>().engineRunning);
@@ -67,7 +66,8 @@ public class LevelTests : GameTest
     public void Level3HandsTank1OverToTank2()
     {
         if (!InFreshStart()) return;
-        Drive("Level3", "Tank1", "Tank2");
+        Play("Level3");
+        Drive("Tank1", "Tank2");
         Win(2);
     }
 
@@ -75,7 +75,8 @@ public class LevelTests : GameTest
     public void Level4HandsOverFromTankToTankToCarToCar()
     {
         if (!InFreshStart()) return;
-        Drive("Level4", "Tank1", "Tank2", "Car1", "Car2");
+        Play("Level4");
+        Drive("Tank1", "Tank2", "Car1", "Car2");
         Win(4);
     }
 
@@ -83,7 +84,8 @@ public class LevelTests : GameTest
     public void Level5EndsInTheAircraftWithoutBombs()
     {
         if (!InFreshStart()) return;
-        Drive("Level5", "Tank", "Car", "Aircraft");
+        Play("Level5");
+        Drive("Tank", "Car", "Aircraft");
         GameObject aircraft = Find("Aircraft");
         Assert.Equal(RigidbodyConstraints.None, aircraft.GetComponent<Rigidbody>().constraints);
         Assert.True(aircraft.GetComponent<AeroplaneUserControl4Axis>().enabled);
@@ -101,7 +103,8 @@ public class LevelTests : GameTest
     public void Level10HandsOverThroughFiveVehicles()
     {
         if (!InFreshStart()) return;
-        Drive("Level10", "Tank1", "Tank2", "Car1", "Car2", "Aircraft");
+        Play("Level10");
+        Drive("Tank1", "Tank2", "Car1", "Car2", "Aircraft");
         Win(5);
     }
 
