@@ -31,8 +31,7 @@ public class HelicopterGun : MonoBehaviour
         if (shoot && loadingTime > reloadTime)
         {
             Rigidbody shot = Instantiate(bullet.GetComponent<Rigidbody>(), barrelOut.position, barrelOut.rotation);
-            // Speed scales with distance: a target 10 units away gets 250×10 = 2500 units/s.
-            shot.AddForce((target.position - barrelOut.position) * bulletVelocity, ForceMode.VelocityChange);
+            shot.AddForce((target.position - barrelOut.position).normalized * bulletVelocity, ForceMode.VelocityChange);
             if (fireSmoke)
             {
                 Instantiate(fireSmoke, barrelOut.transform.position, barrelOut.transform.rotation);

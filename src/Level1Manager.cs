@@ -14,6 +14,8 @@ public class Level1Manager : MonoBehaviour
     public float gamePlayTime = 90;
     public bool dropBombs = true;
     public float minTimeBetweenBombDrops = 5f, maxTimeBetweenBombDrops = 10f;
+    // Each safe-area entry ends the running loop, so a quick exit cannot leave two loops.
+    int bombLoop;
 
     void Awake()
     {
@@ -38,13 +40,14 @@ public class Level1Manager : MonoBehaviour
 	
 	/// <summary>
 	/// Drops one bomb, waits 5–10 seconds by default, then repeats only while dropBombs is still
-	/// set.
+	/// set and no safe area has been entered since.
 	/// </summary>
 	public IEnumerator DropBomb()
     {
+        int loop = bombLoop;
 		bombDropper.DropBomb();
 		yield return new WaitForSeconds(Random.Range(minTimeBetweenBombDrops, maxTimeBetweenBombDrops));
-        if (dropBombs)
+        if (dropBombs && loop == bombLoop)
         {
             StartCoroutine(DropBomb());
         }
@@ -52,14 +55,17 @@ public class Level1Manager : MonoBehaviour
 
     public void StopBombs()
     {
-        // Any running loop ends after its current wait.
-        dropBombs = false;
+        // Any running loop ends after its current wait; dropBombs stays as the level set it.
+        bombLoop++;
     }
     public void StartBombs()
     {
-        dropBombs = true;
-        // Starts a fresh loop, since StopBombs lets the old one finish.
-        StartCoroutine(DropBomb());
+        // Starts a fresh loop, since StopBombs lets the old one finish, unless the level has
+        // stopped bombing.
+        if (dropBombs)
+        {
+            StartCoroutine(DropBomb());
+        }
     }
     public void OnDestroy()
     {

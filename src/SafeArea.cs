@@ -15,9 +15,7 @@ public class SafeArea : MonoBehaviour {
     {
         if (col.gameObject.tag == "Player")
         {
-            // Invoke throws if nothing has subscribed, so a listener must be registered before the
-            // player can reach a zone.
-            OnPlayerEnter.Invoke();
+            OnPlayerEnter?.Invoke();
         }
     }
 
@@ -25,7 +23,7 @@ public class SafeArea : MonoBehaviour {
     {
         if (col.gameObject.tag == "Player")
         {
-            OnPlayerExit.Invoke();
+            OnPlayerExit?.Invoke();
         }
     }
 }

@@ -112,8 +112,12 @@ public class GamePlayTests : GameTest
         Play("Level1");
         Run("enter SafeArea", "wait 25");
         Assert.Equal(1, Count("Bomb"));
+        // Fixed 5 s waits: a quick way in and out must end the loop that was waiting.
+        Object.FindObjectOfType<Level1Manager>().maxTimeBetweenBombDrops = 5;
         Run("leave SafeArea", "wait 2.1");
         Assert.Equal(2, Count("Bomb"));
+        Run("enter SafeArea", "leave SafeArea", "wait 6");
+        Assert.Equal(3, Count("Bomb"));
     }
 
     [Fact]
@@ -174,7 +178,7 @@ public class GamePlayTests : GameTest
         Play("Level1");
         Transform helicopter = Find("Helicopter").transform, tank = Find("Tank").transform;
         Assert.Equal(1, Count("Bullet"));
-        AssertNear((tank.position - helicopter.position) * 250, Find("Bullet").GetComponent<Rigidbody>().velocity);
+        AssertNear((tank.position - helicopter.position).normalized * 250, Find("Bullet").GetComponent<Rigidbody>().velocity);
         Assert.Equal(1, Count("FireSmoke"));
         AssertNear(System.Numerics.Vector3.Normalize(tank.position - helicopter.position), helicopter.forward);
         Run("wait 3.02");

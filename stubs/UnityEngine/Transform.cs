@@ -132,6 +132,11 @@ namespace UnityEngine
             get { return new Vector3(1, 1, 1); }
         }
 
+        public Vector3 normalized
+        {
+            get { return N.Vector3.Normalize(this); }
+        }
+
         public static Vector3 operator +(Vector3 a, Vector3 b)
         {
             return (N.Vector3)a + (N.Vector3)b;
